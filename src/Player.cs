@@ -70,10 +70,10 @@ public class Player : MonoBehaviour
 
 	public void startMagnet(float numberOfSecs){
 		isMagnet = true;
-		// Cancelling first restarts the timer instead of stacking it. endMagnet runs 10 s after
-		// the latest call.
+		// Cancelling first restarts the timer instead of stacking it. endMagnet runs numberOfSecs
+		// after the latest call.
 		CancelInvoke ("endMagnet");
-		Invoke ("endMagnet", 10f);
+		Invoke ("endMagnet", numberOfSecs);
 	}
 
 	public void endMagnet(){

@@ -1,0 +1,5 @@
+/// <summary>
+/// A market box for a weapon.
+/// </summary>
+public class WeaponBox : CharacterBox {
+}
