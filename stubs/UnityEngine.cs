@@ -65,7 +65,7 @@ namespace UnityEngine {
 				if (ReferenceEquals(c, original)) result = cc;
 			}
 			Console.WriteLine("instantiate " + clone.name);
-			clone.SetActive(clone.activeSelf);
+			clone.awake();
 			return result;
 		}
 
@@ -98,7 +98,7 @@ namespace UnityEngine {
 			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
-			SetActive(activeSelf);
+			awake();
 			return c;
 		}
 
@@ -110,9 +110,13 @@ namespace UnityEngine {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
-		// Becoming active in the scene runs Awake of the behaviours that have not had it.
 		public void SetActive(bool value) {
 			activeSelf = value;
+			awake();
+		}
+
+		// Being active in the scene runs Awake of the behaviours that have not had it.
+		internal void awake() {
 			if (!scene.Contains(this) || !activeInHierarchy) return;
 			foreach (MonoBehaviour b in GetComponents<MonoBehaviour>().Where(b => !b.awoken)) {
 				b.awoken = true;
