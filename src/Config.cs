@@ -66,8 +66,8 @@ public class Config
     }
 
     public static void setShowingAds (bool isShowingAds) {
-        PlayerPrefs.SetInt("is_showing_ads", 0);
-        Config.isShowingAds = false;
+        PlayerPrefs.SetInt("is_showing_ads", isShowingAds ? 1 : 0);
+        Config.isShowingAds = isShowingAds;
     }
 
     public static int getSceneCompletedIndex() {

@@ -88,8 +88,8 @@ public class MarketCanvasHandler : MonoBehaviour {
 	/// Updates the user interface.
 	/// </summary>
 	public void updateUI(){
-		// For example, 1234567 shows as "1 234 567".
-		txtCoinTotal.text = totalCoin.ToString ("### ### ###");
+		// For example, 1234567 shows as "1 234 567", and 0 as "0".
+		txtCoinTotal.text = totalCoin.ToString ("### ### ##0");
 	}
 	  
 	#region Score

@@ -61,9 +61,9 @@ public class Player : MonoBehaviour
 	public void showPowerUpEffect(){
 		// Turning the effect off and back on restarts it even when it is already showing.
 		powerUpEffect.SetActive(false);
-		powerUpEffect.renderer.enabled = false;
+		powerUpEffect.GetComponent<Renderer> ().enabled = false;
 		powerUpEffect.SetActive(true);
-		powerUpEffect.renderer.enabled = true;
+		powerUpEffect.GetComponent<Renderer> ().enabled = true;
 		ParticleSystem power = powerUpEffect.GetComponent<ParticleSystem> ();
 		power.Play ();
 	}

@@ -104,7 +104,6 @@ namespace UnityEngine {
 
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }

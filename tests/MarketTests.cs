@@ -22,7 +22,7 @@ public class MarketTests : GameTest {
 
 	[Fact]
 	public void tabsShowOneAndHideTheOther() {
-		openMarket(0);
+		Assert.Contains("coins:   0\n", openMarket(0));
 		string shown = run("click Market ClickSetActiveTab 1");
 		Assert.Contains("weapon1: 200", shown);
 		Assert.DoesNotContain("ship1", shown);
