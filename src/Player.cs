@@ -122,7 +122,7 @@ public class Player : MonoBehaviour
 	private void initWeapon(){
 		// Only the equipped slot is filled. The other entries stay null.
 		weaponHolders = new PlayerWeapon[weaponPrefabs.Length];
-		weaponHolders [weaponIndex] = Instantiate (weaponPrefabs [weaponIndex]) as PlayerWeapon;
+		weaponHolders [weaponIndex] = Instantiate (weaponPrefabs [weaponIndex]);
 		currentWeapon = weaponHolders [weaponIndex];
 		currentWeapon.startFireShotAuto (0);
 	}
@@ -227,7 +227,7 @@ public class Player : MonoBehaviour
 			//Handle multi touch
 			if (Input.touchCount > 0) {
 				// Only the first touch steers.
-				processMove((Vector3)Input.GetTouch(0).position, "moving");
+				processMove(Input.GetTouch(0).position, "moving");
 			}
 		}
 		

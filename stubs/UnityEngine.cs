@@ -49,7 +49,7 @@ namespace UnityEngine {
 		public override bool Equals(object o) { return this == o as Object; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original) { return copy(original, null); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)copy(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return copy(original, position); }
 
 		static Object copy(Object original, Vector3? position) {
