@@ -88,12 +88,12 @@ public class Player : MonoBehaviour
 		// For example, index 3 loads "players/player3" from Resources. Index 0 keeps the sprite
 		// set in the scene.
 		string folderStr = "players/player" + playerIndex;
-		SpriteRenderer spriteRenderder = GetComponent<SpriteRenderer>();
+		SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 		switch(playerIndex){
 		case 0:
 			break;
 		default:
-			spriteRenderder.sprite = Resources.Load(folderStr, typeof(Sprite)) as Sprite;
+			spriteRenderer.sprite = Resources.Load(folderStr, typeof(Sprite)) as Sprite;
 			break;
 		}
 		// setup effect
